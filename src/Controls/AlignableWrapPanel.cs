@@ -107,17 +107,15 @@ namespace ELREBEX.Framework.Controls
 
                     if (desiredSize.Width > arrangeBounds.Width) // the element is wider then the constraint - give it a separate line		
                     {
-                        // The pre-increment both sets the exclusive end to i+1 and moves i past
-                        // the oversized child, so the loop's own increment then visits the next
-                        // child.
-                        ArrangeLine(accumulatedHeight, desiredSize, arrangeBounds.Width, i, ++i);
+                        // The oversized child alone makes this line; the exclusive end is i+1.
+                        ArrangeLine(accumulatedHeight, desiredSize, arrangeBounds.Width, i, i + 1);
                         accumulatedHeight += desiredSize.Height;
                         currentLineSize = new Size();
                     }
 
                     // Marks where the next line begins: the child that forced the wrap, or the one
                     // after an oversized child.
-                    firstInLine = i;
+                    firstInLine = desiredSize.Width > arrangeBounds.Width ? i + 1 : i;
                 }
                 else //continue to accumulate a line
                 {

@@ -192,7 +192,7 @@ namespace ELREBEX.Framework.Persistance
             using (Stream input = stream)
             {
                 // Read the entire stream into a byte array
-                data = ReadFully(stream, (int)stream.Length);
+                data = ReadFully(stream, stream.CanSeek ? (int)stream.Length : 0);
                 dataSize = data.Length;
 
                 // Close streams
