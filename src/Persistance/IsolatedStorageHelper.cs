@@ -19,7 +19,7 @@ namespace ELREBEX.Framework.Persistance
 
         public static BitmapImage GetCacheImage(string url)
         {
-            string cachedFileName = url.Replace("http://", "cache/");
+            string cachedFileName = url.Replace("http://", "cache/").Replace("https://", "cache/");
             BitmapImage oImage = new BitmapImage();
 
             using (IsolatedStorageFile iStore = IsolatedStorageFile.GetUserStoreForApplication())
@@ -27,8 +27,11 @@ namespace ELREBEX.Framework.Persistance
                 if (iStore.FileExists(cachedFileName))
                 {
                     // A cached copy is used without any network check, so a stored image works
-                    // offline.
-                    oImage.SetSource(StreamFileFromStorage(cachedFileName));
+                    // offline. The file is closed once the image has read it.
+                    using (Stream stream = StreamFileFromStorage(cachedFileName))
+                    {
+                        oImage.SetSource(stream);
+                    }
                 }
                 else if (NetworkInterface.NetworkInterfaceType != NetworkInterfaceType.None)
                 {
@@ -56,7 +59,7 @@ namespace ELREBEX.Framework.Persistance
         {
             KeyValuePair<string, BitmapImage> structure = (KeyValuePair<string, BitmapImage>)input;
             string imageFileUrl = structure.Key;
-            string cacheFile = structure.Key.Replace("http://", "cache/");
+            string cacheFile = structure.Key.Replace("http://", "cache/").Replace("https://", "cache/");
             BitmapImage targetImage = structure.Value;
             // The completion handler signals this event after the file is written, letting the
             // worker thread block until the download finishes.
@@ -75,8 +78,14 @@ namespace ELREBEX.Framework.Persistance
                 if (iStore.FileExists(cacheFile))
                 {
                     // SetSource must run on the UI thread, so it is marshalled through the
-                    // dispatcher.
-                    Deployment.Current.Dispatcher.BeginInvoke(() => targetImage.SetSource(StreamFileFromStorage(cacheFile)));
+                    // dispatcher; the file is closed once the image has read it.
+                    Deployment.Current.Dispatcher.BeginInvoke(() =>
+                    {
+                        using (Stream stream = StreamFileFromStorage(cacheFile))
+                        {
+                            targetImage.SetSource(stream);
+                        }
+                    });
                 }
             }
         }

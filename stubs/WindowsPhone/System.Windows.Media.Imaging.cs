@@ -15,19 +15,15 @@ namespace System.Windows.Media.Imaging
         private static readonly byte[] PngSignature = { 137, 80, 78, 71, 13, 10, 26, 10 };
 
         /// <summary>
-        /// Reads the stream to its end and closes it; the size comes from a PNG's header, and is
-        /// 0 for other data.
+        /// Reads the stream to its end and leaves it open for its caller to close; the size comes
+        /// from a PNG's header, and is 0 for other data.
         /// </summary>
         public void SetSource(Stream streamSource)
         {
             byte[] data;
             using (MemoryStream buffer = new MemoryStream())
             {
-                using (streamSource)
-                {
-                    streamSource.CopyTo(buffer);
-                }
-
+                streamSource.CopyTo(buffer);
                 data = buffer.ToArray();
             }
 

@@ -70,7 +70,7 @@ namespace ELREBEX.Framework.Tests
 
             bitmap.Grayscale();
 
-            Assert.Equal(unchecked((int)0xFF1C1C1C), bitmap.Pixels[0]);
+            Assert.Equal(unchecked((int)0xFF4C4C4C), bitmap.Pixels[0]);
             Assert.Equal(unchecked((int)0x80808080), bitmap.Pixels[1]);
         }
     }

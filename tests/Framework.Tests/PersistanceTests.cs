@@ -86,8 +86,13 @@ namespace ELREBEX.Framework.Tests
                 Assert.Equal(2, downloaded.PixelHeight);
             }
 
-            Assert.Equal(png, IsolatedStorageHelper.ReadBytesFromStorage("cache/127.0.0.1:" + port + "/" + run + ".png"));
+            string cacheFile = "cache/127.0.0.1:" + port + "/" + run + ".png";
+            Assert.Equal(png, IsolatedStorageHelper.ReadBytesFromStorage(cacheFile));
             Assert.Equal(3, IsolatedStorageHelper.GetCacheImage(uri).PixelWidth);
+            // Both images let go of the cached file, so a later save of it succeeds.
+            IsolatedStorageHelper.SaveFile(cacheFile, png);
+            // An https address is cached under the same name as its http one.
+            Assert.Equal(3, IsolatedStorageHelper.GetCacheImage("https://127.0.0.1:" + port + "/" + run + ".png").PixelWidth);
         }
 
         [Fact]

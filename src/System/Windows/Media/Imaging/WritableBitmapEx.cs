@@ -39,9 +39,9 @@ namespace System.Windows.Media.Imaging
             }
             else
             {
-                // Weights 7, 38 and 19 sum to 64, so the >> 6 divides by 64 and the +32 rounds.
-                // For example R=255, G=0, B=0 gives (1785+32)>>6 = 28.
-                int gray = (7 * R + 38 * G + 19 * B + 32) >> 6;
+                // Weights 19, 38 and 7 sum to 64, so the >> 6 divides by 64 and the +32 rounds.
+                // For example R=255, G=0, B=0 gives (4845+32)>>6 = 76.
+                int gray = (19 * R + 38 * G + 7 * B + 32) >> 6;
                 result = ((A & 0xff) << 24) | ((gray & 0xff) << 16) | ((gray & 0xff) << 8) | (gray & 0xff);
             }
 
