@@ -198,7 +198,7 @@ namespace ELREBEX.Framework.Persistance
 
             // Takes ownership of the caller's stream and closes it, even though the bytes are
             // already read.
-            using (Stream input = stream)
+            using (stream)
             {
                 // Read the entire stream into a byte array
                 data = ReadFully(stream, stream.CanSeek ? (int)stream.Length : 0);
