@@ -106,7 +106,7 @@ namespace ELREBEX.Framework.Animations
             var pathStrokeDashOffsetAnimation
                 = new DoubleAnimationUsingKeyFrames { RepeatBehavior = RepeatBehavior.Forever };
 
-            var lenearKeyFrame1 = new LinearDoubleKeyFrame() { KeyTime = new TimeSpan(0, 0, 0), Value = 6 };
+            var lenearKeyFrame1 = new LinearDoubleKeyFrame() { KeyTime = TimeSpan.Zero, Value = 6 };
             // The offset moves from 6 to 2 each cycle and then jumps back, which makes the dashes
             // appear to crawl along the path.
             var lenearKeyFrame2 = new LinearDoubleKeyFrame { KeyTime = TimeSpan.FromSeconds(animationSeconds), Value = 2 };
